@@ -64,8 +64,6 @@ public class MainFenrirController : MonoBehaviour {
 		// Spawns the projectile padding units above Fenrir.
 		GameObject fenrirProjectileIterator = Instantiate (fenrirProjectile, transform.position + new Vector3(0f, padding, 0f), Quaternion.identity) as 
 			GameObject;
-		// The speed is multiplied by the frame's deltaTime, so the launch speed changes with frame
-		// rate.
-		fenrirProjectileIterator.GetComponent<Rigidbody2D> ().velocity = new Vector3 (0, fenrirProjectileSpeed * Time.deltaTime, 0);
+		fenrirProjectileIterator.GetComponent<Rigidbody2D> ().velocity = new Vector3 (0, fenrirProjectileSpeed, 0);
 	}
 }

@@ -62,7 +62,7 @@ public class MainJormungandrController : MonoBehaviour {
 		Vector2 old = new Vector2 (transform.position.x, transform.position.y);
 		// The step size uses Update's deltaTime inside an invoked method, so the distance of each
 		// step changes with frame rate.
-		transform.Translate (moveDirection * movementSpeed * Time.deltaTime);
+		transform.Translate (moveDirection * movementSpeed * Time.deltaTime, Space.World);
 		
 		//This part of the code accounts for the Jormungandr eating the Jormungandr food;
 		if (isEaten) 
