@@ -83,6 +83,15 @@ public static class Scenes
 			list.Add(Clip(name + "_" + i, seconds));
 	}
 
+	// A chapter's story, idle and interrupt lines; returns its transition line.
+	static AudioClip Chapter (string name, string next, List<AudioClip> story, List<AudioClip> idle, List<AudioClip> interrupt)
+	{
+		Clips(story, name, 3, 2.5f);
+		Clips(idle, name + "_idle", 2, 1.5f);
+		Clips(interrupt, name + "_interrupt", 2, 1f);
+		return Clip(name + "_to_" + next, 3f);
+	}
+
 	static GameManager Managers (out AudioManager audioManager)
 	{
 		GameObject managers = Make("GameManager", 0f, 0f, 0f, "GameManager");
@@ -153,37 +162,25 @@ public static class Scenes
 		{
 			case 2:
 				Clips(audio.chapter00IntroDialogue, "intro", 3, 2f);
-				Clips(audio.chapter01CuriosityDialogue, "curiosity", 3, 2.5f);
-				Clips(audio.chapter01IdleDialogue, "curiosity_idle", 2, 1.5f);
-				Clips(audio.chapter01InterruptDialogue, "curiosity_interrupt", 2, 1f);
-				audio.chapter01_02Dialogue = Clip("curiosity_to_excitement", 3f);
+				audio.chapter01_02Dialogue = Chapter("curiosity", "excitement", audio.chapter01CuriosityDialogue, audio.chapter01IdleDialogue, audio.chapter01InterruptDialogue);
 				box.name = "FenrirBox";
 				box.AddComponent<FenrirInteractionTrigger>().fenrirInteractionText = prompt;
 				gameManager.boxFenrir = box;
 				break;
 			case 4:
-				Clips(audio.chapter02ExcitementDialogue, "excitement", 3, 2.5f);
-				Clips(audio.chapter02IdleDialogue, "excitement_idle", 2, 1.5f);
-				Clips(audio.chapter02InterruptDialogue, "excitement_interrupt", 2, 1f);
-				audio.chapter02_03Dialogue = Clip("excitement_to_bargaining", 3f);
+				audio.chapter02_03Dialogue = Chapter("excitement", "bargaining", audio.chapter02ExcitementDialogue, audio.chapter02IdleDialogue, audio.chapter02InterruptDialogue);
 				box.name = "JormungandrBox";
 				box.AddComponent<JormungandrInteractionTrigger>().jormungandrInteractionText = prompt;
 				gameManager.boxJormungandr = box;
 				break;
 			case 6:
-				Clips(audio.chapter03BargainingDialogue, "bargaining", 3, 2.5f);
-				Clips(audio.chapter03IdleDialogue, "bargaining_idle", 2, 1.5f);
-				Clips(audio.chapter03InterruptDialogue, "bargaining_interrupt", 2, 1f);
-				audio.chapter03_04Dialogue = Clip("bargaining_to_desperation", 3f);
+				audio.chapter03_04Dialogue = Chapter("bargaining", "desperation", audio.chapter03BargainingDialogue, audio.chapter03IdleDialogue, audio.chapter03InterruptDialogue);
 				box.name = "HelBox";
 				box.AddComponent<HelInteractionTrigger>().helInteractionText = prompt;
 				gameManager.boxHel = box;
 				break;
 			case 8:
-				Clips(audio.chapter04DesperationDialogue, "desperation", 3, 2.5f);
-				Clips(audio.chapter04IdleDialogue, "desperation_idle", 2, 1.5f);
-				Clips(audio.chapter04InterruptDialogue, "desperation_interrupt", 2, 1f);
-				audio.chapter04_05Dialogue = Clip("desperation_to_defeat", 3f);
+				audio.chapter04_05Dialogue = Chapter("desperation", "defeat", audio.chapter04DesperationDialogue, audio.chapter04IdleDialogue, audio.chapter04InterruptDialogue);
 				box.name = "LokiBox";
 				box.AddComponent<LokiInteractionTrigger>().lokiInteractionText = prompt;
 				gameManager.boxLoki = box;

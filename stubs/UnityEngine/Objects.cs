@@ -92,7 +92,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public int layer;
-		internal bool active = true, awoken, keep;
+		internal bool active = true, keep;
 		internal readonly List<Component> components = new List<Component>();
 
 		public Transform transform { get; }
@@ -110,7 +110,7 @@ namespace UnityEngine
 		public void SetActive (bool value)
 		{
 			active = value;
-			if (value && !awoken && !EngineHost.building && EngineHost.objects.Contains(this))
+			if (value && !EngineHost.building && EngineHost.objects.Contains(this))
 				EngineHost.Wake(this);
 		}
 
@@ -123,8 +123,8 @@ namespace UnityEngine
 		{
 			T component = new T { gameObject = this };
 			components.Add(component);
-			if (awoken && active && component is Behaviour b)
-				EngineHost.Send(b, "Awake");
+			if (active && !EngineHost.building && EngineHost.objects.Contains(this))
+				EngineHost.Wake(this);
 			return component;
 		}
 
