@@ -40,12 +40,8 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public readonly int width, height;
-
 		public Texture2D (int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
@@ -142,6 +138,5 @@ namespace UnityEngine.UI
 {
 	public class Text : Behaviour
 	{
-		public string text;
 	}
 }
