@@ -22,6 +22,10 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	private float randomIntroDelayTimer, randomCuriosityIdleDelayTimer, randomExcitementIdleDelayTimer, randomBargainingIdleDelayTimer, randomDesperationIdleDelayTimer;
 	/// <summary>
+	/// The wait each pool's timer must reach, drawn in Awake and again after each line it plays.
+	/// </summary>
+	private float randomIntroDelay, randomCuriosityIdleDelay, randomExcitementIdleDelay, randomBargainingIdleDelay, randomDesperationIdleDelay;
+	/// <summary>
 	/// Counts how often the fixed opening line has played; the check keeps it to the first call
 	/// only.
 	/// </summary>
@@ -80,6 +84,12 @@ public class AudioManager : MonoBehaviour
 		// the "GameManager" tag.
 		pauseManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<PauseManager>();
 		
+		randomIntroDelay = Random.Range(minIntroDelay, maxIntroDelay);
+		randomCuriosityIdleDelay = Random.Range(minCuriosityIdleDelay, maxCuriosityIdleDelay);
+		randomExcitementIdleDelay = Random.Range(minExcitementIdleDelay, maxExcitementIdleDelay);
+		randomBargainingIdleDelay = Random.Range(minBargainingIdleDelay, maxBargainingIdleDelay);
+		randomDesperationIdleDelay = Random.Range(minDesperationIdleDelay, maxDesperationIdleDelay);
+		
 		//cache door interactions
 		if (Application.loadedLevelName.Contains("Door"))
 		{
@@ -119,9 +129,6 @@ public class AudioManager : MonoBehaviour
 		}
 		
 		int randomInt = Random.Range(0, chapter00IntroDialogue.Count);
-		// A new delay is drawn on every call, so the wait threshold changes from frame to frame;
-		// with the defaults a line can start once the timer reaches anything from 1 to 5 seconds.
-		float randomFloat = Random.Range(minIntroDelay, maxIntroDelay);
 		
 		// The timer only advances during silence, so the delay counts from the end of the last
 		// line, not from its start.
@@ -131,13 +138,12 @@ public class AudioManager : MonoBehaviour
 		}
 		
 		// Count is checked before isPlaying, so an empty list plays nothing.
-		if (chapter00IntroDialogue.Count > 0 && !dialoguePlayer.isPlaying && chapter00IntroDialogue != null && randomIntroDelayTimer >= randomFloat)
+		if (chapter00IntroDialogue.Count > 0 && !dialoguePlayer.isPlaying && chapter00IntroDialogue != null && randomIntroDelayTimer >= randomIntroDelay)
 		{
 			dialoguePlayer.clip = chapter00IntroDialogue[randomInt];
 			dialoguePlayer.Play();
 			randomIntroDelayTimer = 0f;
-			// This value is local and is dropped on return; the next call draws its own.
-			randomFloat = Random.Range(minIntroDelay, maxIntroDelay);
+			randomIntroDelay = Random.Range(minIntroDelay, maxIntroDelay);
 		}
 	}
 
@@ -177,21 +183,18 @@ public class AudioManager : MonoBehaviour
 	{
 		// This path has no Count check, so an empty idle list throws once the delay has elapsed.
 		int randomInt = Random.Range(0, chapter01IdleDialogue.Count);
-		float randomFloat = Random.Range(minCuriosityIdleDelay, maxCuriosityIdleDelay);
 		
 		if (!dialoguePlayer.isPlaying)
 		{
 			randomCuriosityIdleDelayTimer += Time.deltaTime;
 		}
 
-		if (!dialoguePlayer.isPlaying && chapter01IdleDialogue != null && randomCuriosityIdleDelayTimer >= randomFloat)
+		if (!dialoguePlayer.isPlaying && chapter01IdleDialogue != null && randomCuriosityIdleDelayTimer >= randomCuriosityIdleDelay)
 		{
 			dialoguePlayer.clip = chapter01IdleDialogue[randomInt];
 			dialoguePlayer.Play();
 			randomCuriosityIdleDelayTimer = 0f;
-			// This draws from the intro bounds, but like the other idle methods the value is local
-			// and unused.
-			randomFloat = Random.Range(minIntroDelay, maxIntroDelay);
+			randomCuriosityIdleDelay = Random.Range(minCuriosityIdleDelay, maxCuriosityIdleDelay);
 		}
 	}
 	
@@ -228,19 +231,18 @@ public class AudioManager : MonoBehaviour
 	public void PlayRandomExcitementIdle ()
 	{
 		int randomInt = Random.Range(0, chapter02IdleDialogue.Count);
-		float randomFloat = Random.Range(minExcitementIdleDelay, maxExcitementIdleDelay);
 		
 		if (!dialoguePlayer.isPlaying)
 		{
 			randomExcitementIdleDelayTimer += Time.deltaTime;
 		}
 
-		if (!dialoguePlayer.isPlaying && chapter02IdleDialogue != null && randomExcitementIdleDelayTimer >= randomFloat)
+		if (!dialoguePlayer.isPlaying && chapter02IdleDialogue != null && randomExcitementIdleDelayTimer >= randomExcitementIdleDelay)
 		{
 			dialoguePlayer.clip = chapter02IdleDialogue[randomInt];
 			dialoguePlayer.Play();
 			randomExcitementIdleDelayTimer = 0f;
-			randomFloat = Random.Range(minExcitementIdleDelay, maxExcitementIdleDelay);
+			randomExcitementIdleDelay = Random.Range(minExcitementIdleDelay, maxExcitementIdleDelay);
 		}
 	}
 	
@@ -274,19 +276,18 @@ public class AudioManager : MonoBehaviour
 	public void PlayRandomBargainingIdle ()
 	{
 		int randomInt = Random.Range(0, chapter03IdleDialogue.Count);
-		float randomFloat = Random.Range(minBargainingIdleDelay, maxBargainingIdleDelay);
 		
 		if (!dialoguePlayer.isPlaying)
 		{
 			randomBargainingIdleDelayTimer += Time.deltaTime;
 		}
 
-		if (!dialoguePlayer.isPlaying && chapter03IdleDialogue != null && randomBargainingIdleDelayTimer >= randomFloat)
+		if (!dialoguePlayer.isPlaying && chapter03IdleDialogue != null && randomBargainingIdleDelayTimer >= randomBargainingIdleDelay)
 		{
 			dialoguePlayer.clip = chapter03IdleDialogue[randomInt];
 			dialoguePlayer.Play();
 			randomBargainingIdleDelayTimer = 0f;
-			randomFloat = Random.Range(minBargainingIdleDelay, maxBargainingIdleDelay);
+			randomBargainingIdleDelay = Random.Range(minBargainingIdleDelay, maxBargainingIdleDelay);
 		}
 	}
 	
@@ -320,19 +321,18 @@ public class AudioManager : MonoBehaviour
 	public void PlayRandomDesperationIdle ()
 	{
 		int randomInt = Random.Range(0, chapter04IdleDialogue.Count);
-		float randomFloat = Random.Range(minDesperationIdleDelay, maxDesperationIdleDelay);
 		
 		if (!dialoguePlayer.isPlaying)
 		{
 			randomDesperationIdleDelayTimer += Time.deltaTime;
 		}
 
-		if (!dialoguePlayer.isPlaying && chapter04IdleDialogue != null && randomDesperationIdleDelayTimer >= randomFloat)
+		if (!dialoguePlayer.isPlaying && chapter04IdleDialogue != null && randomDesperationIdleDelayTimer >= randomDesperationIdleDelay)
 		{
 			dialoguePlayer.clip = chapter04IdleDialogue[randomInt];
 			dialoguePlayer.Play();
 			randomDesperationIdleDelayTimer = 0f;
-			randomFloat = Random.Range(minDesperationIdleDelay, maxDesperationIdleDelay);
+			randomDesperationIdleDelay = Random.Range(minDesperationIdleDelay, maxDesperationIdleDelay);
 		}
 	}
 	

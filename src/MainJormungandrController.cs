@@ -60,9 +60,9 @@ public class MainJormungandrController : MonoBehaviour {
 	{
 		//This part of the code detects and renders the head of the Jormungandr
 		Vector2 old = new Vector2 (transform.position.x, transform.position.y);
-		// The step size uses Update's deltaTime inside an invoked method, so the distance of each
-		// step changes with frame rate.
-		transform.Translate (moveDirection * movementSpeed * Time.deltaTime, Space.World);
+		// The step size uses the fixed time step, not the last frame's deltaTime, so the distance of
+		// each step does not change with frame rate.
+		transform.Translate (moveDirection * movementSpeed * Time.fixedDeltaTime, Space.World);
 		
 		//This part of the code accounts for the Jormungandr eating the Jormungandr food;
 		if (isEaten) 

@@ -42,11 +42,11 @@ public class MainOdinController : MonoBehaviour
 		float rightBound = transform.position.x + padding;
 		float leftBound = transform.position.x - padding;
 		
-		// Direction flips on the frame the overshoot is detected, with no clamping, so the object
-		// can sit slightly past a bound for one frame.
+		// Direction turns back toward the view on the frame the overshoot is detected, with no
+		// clamping, so the object can sit past a bound until it has walked back inside.
 		if (leftBound < xmin || rightBound > xmax)
 		{
-			isMovingRight = !isMovingRight;
+			isMovingRight = leftBound < xmin;
 		}
 	}
 }

@@ -28,6 +28,22 @@ public class DoorTests
 		Assert.Equal(State.Unitialized, Door);
 	}
 
+	[Fact]
+	public void IntroWaitsADelayDrawnOnceFromItsRange ()
+	{
+		Scene(2);
+		List<float> waits = new List<float>();
+		for (int i = 0; i < 6; i++)
+		{
+			Silence();
+			float quiet = Time.time;
+			Until(() => Audio.dialoguePlayer.isPlaying);
+			waits.Add(Time.time - quiet);
+		}
+		Assert.All(waits, wait => Assert.InRange(wait, 1f, 5.05f));
+		Assert.Contains(waits, wait => wait > 3f);
+	}
+
 	[Theory]
 	[InlineData(4, "excitement", "JormungandrBox")]
 	[InlineData(6, "bargaining", "HelBox")]

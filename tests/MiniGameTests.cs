@@ -56,6 +56,16 @@ public class MiniGameTests
 	}
 
 	[Fact]
+	public void OdinTurnsBackIntoTheViewAfterALongFrame ()
+	{
+		Scene(3);
+		Run("press E");
+		EngineHost.Step(2f);
+		Run("wait 1");
+		Assert.InRange(GameObject.Find("Odin").transform.position.x, -7.9f, 7.9f);
+	}
+
+	[Fact]
 	public void ShredderDestroysShotsThatMiss ()
 	{
 		Scene(3);
@@ -110,6 +120,8 @@ public class MiniGameTests
 		Run("press E", "hold D 0.3");
 		Transform head = GameObject.Find("JormungandrHead").transform;
 		Assert.Equal(new Vector3(0.2f, 0f, 0f).ToString(), head.position.ToString());
+		EngineHost.Step(0.3f);
+		Assert.Equal(new Vector3(0.4f, 0f, 0f).ToString(), head.position.ToString());
 		Assert.Equal(-1f, head.localScale.x);
 		GameObject rock = new GameObject("Rock");
 		rock.AddComponent<BoxCollider2D>();
