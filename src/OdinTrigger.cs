@@ -11,7 +11,7 @@ public class OdinTrigger : MonoBehaviour {
     {
         Projectile projectile = col.gameObject.GetComponent<Projectile>();
 
-        if ((bool)projectile)
+        if (projectile)
         {
             odinHealth -= projectile.GetDamage();
             // Hit is always called on a damaging contact, before this object may be destroyed.
