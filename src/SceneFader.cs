@@ -24,8 +24,7 @@ public class SceneFader : MonoBehaviour {
 
         alphaValue = Mathf.Clamp01 (alphaValue);
         
-        Color tempColor = GUI.color;
-        GUI.color = new Color (tempColor.r, GUI.color.g, GUI.color.b, alphaValue);
+        GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, alphaValue);
         // The large negative depth draws this texture over other OnGUI elements.
         GUI.depth = drawDepth;
         GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), fadeOutTexture);
