@@ -36,13 +36,11 @@ public class SpawnJormungandFood : MonoBehaviour
 
     void SpawnRandomFood ()
     {
-        int x;
         // The cast truncates toward zero, so -2.7 becomes -2 and 3.9 becomes 3; borderLeft must be
         // left of borderRight.
-        x = (int)(Random.Range (borderLeft.position.x, borderRight.position.x));
+        int x = (int)Random.Range (borderLeft.position.x, borderRight.position.x);
 
-        int y;
-        y = (int)(Random.Range (borderBottom.position.y, borderTop.position.y));
+        int y = (int)Random.Range (borderBottom.position.y, borderTop.position.y);
 
         Instantiate (jormungandrFood, new Vector2 (x, y), Quaternion.identity);
 
