@@ -264,7 +264,7 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 	
-	public void PlayRandomBargainingtInterrupt ()
+	public void PlayRandomBargainingInterrupt ()
 	{
 		int randomInt = Random.Range(0, chapter03InterruptDialogue.Count);
 		dialoguePlayer.Pause();
@@ -291,7 +291,7 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 	
-	public void PlayBargainingtTransition ()
+	public void PlayBargainingTransition ()
 	{
 		dialoguePlayer.clip = chapter03_04Dialogue;
 		dialoguePlayer.Play();

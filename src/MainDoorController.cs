@@ -266,7 +266,7 @@ public class MainDoorController : MonoBehaviour
 				//state transition
 				if (!audioManager.dialoguePlayer.isPlaying && audioManager.chapter03BargainingDialogue.Count == 0)
 				{
-					audioManager.PlayBargainingtTransition();
+					audioManager.PlayBargainingTransition();
 					
 					gameManager.boxHel.SetActive(true);
 					SetDoorState(DoorStates.Unitialized); //to DESPERATION
@@ -277,7 +277,7 @@ public class MainDoorController : MonoBehaviour
 			case DoorStates.BargainingInterrupt:
 				
 				print("Door State: " + currentDoorState);
-				audioManager.PlayRandomBargainingtInterrupt();
+				audioManager.PlayRandomBargainingInterrupt();
 					
 				if (doorAttentionTrigger.isPlayerAttentive)
 				{
