@@ -62,8 +62,8 @@ public class MainFenrirController : MonoBehaviour {
 	void Fire()
 	{
 		// Spawns the projectile padding units above Fenrir.
-		GameObject fenrirProjectileIterator = Instantiate (fenrirProjectile, transform.position + new Vector3(0f, padding, 0f), Quaternion.identity) as 
+		GameObject fenrirProjectileInstance = Instantiate (fenrirProjectile, transform.position + new Vector3(0f, padding, 0f), Quaternion.identity) as 
 			GameObject;
-		fenrirProjectileIterator.GetComponent<Rigidbody2D> ().velocity = new Vector3 (0, fenrirProjectileSpeed, 0);
+		fenrirProjectileInstance.GetComponent<Rigidbody2D> ().velocity = new Vector3 (0, fenrirProjectileSpeed, 0);
 	}
 }
